@@ -10,7 +10,6 @@ namespace UnityEngine
 
 	public class Transform : Component
 	{
-		const float Rad2Deg = 180 / MathF.PI;
 		Vector3 angles;
 
 		public Vector3 position { get; set; }
@@ -30,7 +29,7 @@ namespace UnityEngine
 			var newForward = Turn (by, forward);
 			var newUp = Turn (by, up);
 			var newRight = Vector3.Cross (newUp, newForward);
-			eulerAngles = new Vector3 (MathF.Asin (-newForward.y) * Rad2Deg, MathF.Atan2 (newForward.x, newForward.z) * Rad2Deg, MathF.Atan2 (newRight.y, newUp.y) * Rad2Deg);
+			eulerAngles = new Vector3 (MathF.Asin (-newForward.y) / Mathf.Deg2Rad, MathF.Atan2 (newForward.x, newForward.z) / Mathf.Deg2Rad, MathF.Atan2 (newRight.y, newUp.y) / Mathf.Deg2Rad);
 		}
 		static float Wrap (float angle)
 		{
