@@ -16,6 +16,7 @@ followAI.transform.position = new Vector3 (50, 0, -50);
 
 var playerCamera = new GameObject ().AddComponent<PlayerCamera> ();
 playerCamera.playerCraft = playerControl.transform;
+var ships = new Component [] { playerControl, followAI };
 
 const string usage = "Type: Turn Thrust Strafe steps (each axis from -1 to 1, steps of 0.02 s), e.g. 1 1 0 50; end the input to quit.";
 Console.WriteLine (usage);
@@ -33,7 +34,7 @@ while ((line = Console.ReadLine ()) != null) {
 	for (var i = 0; i < steps; i++) {
 		playerControl.FixedUpdate ();
 		followAI.FixedUpdate ();
-		foreach (var ship in new Component [] { playerControl, followAI })
+		foreach (var ship in ships)
 			ship.transform.position = ship.transform.position + ship.rigidbody.velocity * Time.deltaTime;
 		playerCamera.Update ();
 	}

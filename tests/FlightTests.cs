@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// One class: the stand-in's Input and Time are static, so these tests must not run in parallel.
+// One class: the stand-in's Input is static, so these tests must not run in parallel.
 public class FlightTests
 {
 	// A ship as a scene holds it: a Rigidbody, a FlightController and the script that drives it.
@@ -20,7 +20,6 @@ public class FlightTests
 		Input.SetAxis ("Turn", turn);
 		Input.SetAxis ("Thrust", thrust);
 		Input.SetAxis ("Strafe", strafe);
-		Time.deltaTime = 0.02f;
 		return Ship<PlayerController> (new Vector3 (0, 0, 0));
 	}
 
@@ -28,7 +27,6 @@ public class FlightTests
 	{
 		var follower = Ship<FollowAIController> (new Vector3 (0, 0, 0));
 		follower.followTarget = Ship<PlayerController> (target).transform;
-		Time.deltaTime = 0.02f;
 		return follower;
 	}
 
