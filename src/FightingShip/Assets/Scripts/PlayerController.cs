@@ -12,25 +12,25 @@ public class PlayerController : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        object gameObject = GetComponent(typeof(FlightController));
+        object controlObject = GetComponent(typeof(FlightController));
         if (Input.GetAxis("Turn") != 0)
         {
-            UnityRuntimeServices.Invoke(gameObject, "TurnShip", new object[] { Input.GetAxis("Turn") }, typeof(MonoBehaviour));
+            UnityRuntimeServices.Invoke(controlObject, "TurnShip", new object[] { Input.GetAxis("Turn") }, typeof(MonoBehaviour));
         }
 
-        UnityRuntimeServices.Invoke(gameObject, "BankShip", new object[] { Input.GetAxis("Turn") }, typeof(MonoBehaviour));
+        UnityRuntimeServices.Invoke(controlObject, "BankShip", new object[] { Input.GetAxis("Turn") }, typeof(MonoBehaviour));
 
         if (Input.GetAxis("Thrust") != 0)
         {
-            UnityRuntimeServices.Invoke(gameObject, "ThrustShip", new object[] { Input.GetAxis("Thrust") }, typeof(MonoBehaviour));
+            UnityRuntimeServices.Invoke(controlObject, "ThrustShip", new object[] { Input.GetAxis("Thrust") }, typeof(MonoBehaviour));
         }
 
         if (Input.GetAxis("Strafe") != 0)
         {
-            UnityRuntimeServices.Invoke(gameObject, "StrafeShip", new object[] { Input.GetAxis("Strafe") }, typeof(MonoBehaviour));
+            UnityRuntimeServices.Invoke(controlObject, "StrafeShip", new object[] { Input.GetAxis("Strafe") }, typeof(MonoBehaviour));
         }
 
-        UnityRuntimeServices.Invoke(gameObject, "ResetY", new object[0], typeof(MonoBehaviour));
+        UnityRuntimeServices.Invoke(controlObject, "ResetY", new object[0], typeof(MonoBehaviour));
     }
 
     public virtual void Main()
