@@ -58,9 +58,8 @@ public class FlightController : MonoBehaviour
 			if (bank > 0)
 				bank = 0;
 		}
-		var bankAmount = bank;
 		var tmp = transform.eulerAngles;
-		tmp.z = bankAmount;
+		tmp.z = bank;
 		transform.eulerAngles = tmp;
 	}
 	public virtual void ThrustShip (float thrust)
@@ -323,9 +322,8 @@ public class FlightController : MonoBehaviour
 	}
 	public virtual void ResetY ()
 	{
-		var newY = 0;
 		var tmp = transform.position;
-		tmp.y = newY;
+		tmp.y = 0;
 		transform.position = tmp;
 	}
 }
